@@ -27,3 +27,52 @@ namespace Utils
 	public delegate void NewFileHandler(object sender, NewFileEventArgs e);
 	#endregion
 }
+
+namespace Utils
+{
+	#region Event Arguments
+
+	public class MissingVolumeEventArgs : System.EventArgs
+	{
+	}
+
+	public class PasswordRequiredEventArgs : System.EventArgs
+	{
+	}
+
+	public class DataAvailableEventArgs : System.EventArgs
+	{
+	}
+
+	/// <summary>
+	/// How far the extraction of one archive entry has got.
+	/// </summary>
+	public class ExtractionProgressEventArgs : System.EventArgs
+	{
+		public ExtractionProgressEventArgs(string fileName, long fileSize, long bytesExtracted)
+		{
+			FileName = fileName;
+			FileSize = fileSize;
+			BytesExtracted = bytesExtracted;
+		}
+
+		public string FileName { get; private set; }
+		public long FileSize { get; private set; }
+		public long BytesExtracted { get; private set; }
+
+		public double PercentComplete
+		{
+			get { return FileSize > 0 ? 100.0 * BytesExtracted / FileSize : 100.0; }
+		}
+	}
+
+	public class NewVolumeEventArgs : System.EventArgs
+	{
+	}
+
+	public class NewFileEventArgs : System.EventArgs
+	{
+	}
+
+	#endregion
+}

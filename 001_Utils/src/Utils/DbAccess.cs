@@ -6,7 +6,7 @@ using System.Data.SqlClient;
 using System.Collections.Generic;
 using Utils.Import;
 using LogClass;
-using Various;
+using static Utils.Various;
 using System.Data.SqlClient;
 
 namespace Utils

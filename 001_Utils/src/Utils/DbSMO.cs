@@ -1,7 +1,7 @@
 using Microsoft.SqlServer.Management.Smo;
 using Microsoft.SqlServer.Management.Common;
 using System.Data;
-using System.Data.SqlClient;
+using Microsoft.Data.SqlClient;
 using System.Collections.Specialized;
 using System.Collections.Generic;
 using System.Text;
