@@ -2,8 +2,10 @@
  * Stand-ins for the DevExpress controls that FtpCopy's forms use, which no package registry serves.
  * Each is built on the Windows Forms control it resembles, with only the members the forms call.
  */
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace DevExpress.Utils
@@ -147,7 +149,8 @@ namespace DevExpress.XtraEditors
     /// <summary>
     /// A tool strip that moves through, appends to and removes from the list in DataSource. It
     /// works through the form's CurrencyManager for that list, which a grid bound to the same list
-    /// shares, so both stay in step.
+    /// shares, so both stay in step. A grid of the same parent bound to the list hides its new row
+    /// meanwhile: Mono's grid takes a move onto that row for a user's own add.
     /// </summary>
     public class DataNavigator : ToolStrip
     {
@@ -158,7 +161,7 @@ namespace DevExpress.XtraEditors
             add(">", cm => cm.Position++);
             add(">|", cm => cm.Position = cm.Count - 1);
             add("+", cm => cm.AddNew());
-            add("-", cm => { if (cm.Count > 0) cm.RemoveAt(cm.Position); });
+            add("x", cm => { if (cm.Count > 0) cm.RemoveAt(cm.Position); });
         }
 
         public object DataSource { get; set; }
@@ -167,7 +170,11 @@ namespace DevExpress.XtraEditors
         {
             Items.Add(text, null, (s, e) =>
             {
-                if (DataSource != null) action((CurrencyManager)BindingContext[DataSource]);
+                if (DataSource == null) return;
+                List<DataGridView> grids = Parent.Controls.OfType<DataGridView>().Where(g => g.DataSource == DataSource && g.AllowUserToAddRows).ToList();
+                grids.ForEach(g => g.AllowUserToAddRows = false);
+                action((CurrencyManager)BindingContext[DataSource]);
+                grids.ForEach(g => g.AllowUserToAddRows = true);
             });
         }
     }

@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 
 namespace FtpCopy
 {
@@ -10,6 +11,7 @@ namespace FtpCopy
 	{
 		private string exclude;
 
+		[DisplayName("Exclude pattern")]
 		public string Exclude
 		{
 			get { return exclude; }

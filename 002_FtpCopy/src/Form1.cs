@@ -202,6 +202,7 @@ namespace FtpCopy {
 			}
 
 			profile.Save(crp);
+			fillProfileFrom(profile);
 			updateTitle();
 			eProfileName.Enabled = false;
       bCopyCurrentProfile.Enabled = true;
@@ -401,7 +402,7 @@ namespace FtpCopy {
 						txt += f.Path +" : "+ f.MySize.ToString("###,###,###,##0")+"\r\n";
 						sum += f.MySize;
 					}
-					l("Total: "+ sum.ToString("###,###,###,##0"));
+					l("Total: "+ top.MySize.ToString("###,###,###,##0"));
 					Clipboard.SetDataObject(txt);
 
 					l("Done");
@@ -875,7 +876,7 @@ namespace FtpCopy {
 						if (parent.Path.Length > 1)
 							fi.Path = parent.Path + f.Name + "/";
 						else
-							fi.Path = parent.Path + f.Name;
+							fi.Path = parent.Path + f.Name + "/";
 						if (level < 3) {
 							array2.Add(fi);
 						}

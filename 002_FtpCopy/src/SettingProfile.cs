@@ -89,6 +89,7 @@ namespace FtpCopy
             string fpth = GetProfileName();
             Strings.SetLastChar( ref ftpRemoteFolder, '/');
             Strings.SetLastChar( ref localPath, '\\');
+            setLocalPath( localPath);
             string data = Serialization.SerializeToString64(this);
             string cdata = crp.Encrypt( data);
             File.WriteAllText(fpth, cdata, System.Text.Encoding.Unicode);
