@@ -477,27 +477,6 @@ public class FtpCopyTests : IDisposable
         });
     }
 
-    [Fact(Skip = "Mono's shell execute does not hand a URL to xdg-open")]
-    public void Help_OpensProductPageThroughSystem()
-    {
-        string bin = Temp.Dir("bin");
-        string seen = Path.Combine(bin, "url");
-        File.WriteAllText(Path.Combine(bin, "xdg-open"), "#!/bin/sh\necho \"$1\" > " + seen + "\n");
-        System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(bin, "xdg-open")).WaitForExit();
-        string path = Environment.GetEnvironmentVariable("PATH");
-        Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
-        try
-        {
-            Ui.Run(() =>
-            {
-                using (Form1 f = Open()) Ui.Click(f, "bHelp_Click");
-            });
-            for (int i = 0; i < 50 && !File.Exists(seen); i++) System.Threading.Thread.Sleep(100);
-            Assert.Equal("http://www.vendor.example/app/ftpcopy/", File.ReadAllText(seen).Trim());
-        }
-        finally { Environment.SetEnvironmentVariable("PATH", path); }
-    }
-
     [Fact]
     public void About_ShowsNameVersionAndTrialState()
     {
