@@ -95,11 +95,12 @@ public class UtilsTests : IDisposable
     }
 
     [Fact]
-    public void Zip_PacksOneFileAndUnzipsItWithProgress()
+    public void Zip_PacksOnlyTheNamedFileAndUnzipsItWithProgress()
     {
         string dir = Temp.Dir("zip");
-        File.WriteAllText(Path.Combine(dir, "other.txt"), "not packed");
-        string src = Path.Combine(dir, "data.txt");
+        foreach (string other in new[] { "other.txt", "a(1).txt.bak", "da(1).txt" })
+            File.WriteAllText(Path.Combine(dir, other), "not packed");
+        string src = Path.Combine(dir, "a(1).txt");
         File.WriteAllText(src, string.Join(",", Enumerable.Range(0, 5000)));
         string zip = Path.Combine(Temp.Dir("zipout"), "data.zip");
         List<int> progress = new List<int>();
@@ -108,8 +109,8 @@ public class UtilsTests : IDisposable
         Assert.True(File.Exists(zip));
         string target = Temp.Dir("unzip");
         new Zip().Unzip(zip, target, p => progress.Add(p));
-        Assert.Equal(new[] { "data.txt" }, Directory.GetFiles(target).Select(Path.GetFileName));
-        Assert.Equal(string.Join(",", Enumerable.Range(0, 5000)), File.ReadAllText(Path.Combine(target, "data.txt")));
+        Assert.Equal(new[] { "a(1).txt" }, Directory.GetFiles(target).Select(Path.GetFileName));
+        Assert.Equal(string.Join(",", Enumerable.Range(0, 5000)), File.ReadAllText(Path.Combine(target, "a(1).txt")));
         Assert.Contains(100, progress);
     }
 
@@ -151,6 +152,7 @@ public class UtilsTests : IDisposable
         Assert.Contains("filename=report.txt", all);
         Assert.Contains(Convert.ToBase64String(Encoding.UTF8.GetBytes("report body")), all);
         Assert.False(mail.PostMail("from@example.com", "to@example.com", "No server", "lost"));
+        Assert.False(mail.PostMail("from@example.com", "to@example.com", "No file", "lost", attach + ".missing"));
     }
 
     static bool Listening(int port)
@@ -217,7 +219,9 @@ public class UtilsTests : IDisposable
         Assert.Contains("SELECT @subj = cislo_subjektu FROM lcs.subjekty WHERE cislo_poradace = 5 AND nazev_subjektu = 'Anna'\n", script);
         Assert.Contains("--\nINSERT INTO #child ( id, subj ) VALUES ( 2, @subj)\n", script);
         Assert.DoesNotContain("GO", script);
-        Assert.Equal(new[] { "id", "subj" }, master.Duplicity);
+        Assert.Empty(master.Duplicity);
+        master.AddInsertColumnAndValue("id", 3);
+        Assert.Equal(new[] { "id" }, master.Duplicity);
     }
 
     [Fact]
@@ -229,6 +233,8 @@ public class UtilsTests : IDisposable
         s.CreateTableScript();
         Assert.Equal(2, s.Stats["name"].Count);
         Assert.Equal(5, s.Stats["name"].MaxLength);
+        s.AddInsertColumnAndValue("Name", "Zoe");
+        Assert.Equal(3, s.Stats["name"].Count);
         Assert.Equal(-1, s.Stats["born"].ImportColumnInfo.MaxLen);
         Assert.Equal(new[] { "nick" }, s.FindColumnByValue(dt.Rows[1], "Ann"));
         Assert.Empty(s.FindColumnByValue(dt.Rows[1], "nobody"));

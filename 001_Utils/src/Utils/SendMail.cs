@@ -37,15 +37,14 @@ namespace Utils
             msg.To.Add(to);
             msg.Subject = subject;
             msg.Body = body;
-            if (attach.Length > 0)
-            {
-                // attach is a file path; a path that cannot be opened throws here, outside the
-                // try.
-                msg.Attachments.Add(new Attachment(attach));
-            }
 
             try
             {
+                if (attach.Length > 0)
+                {
+                    // attach is a file path; one that cannot be opened counts as a failed send.
+                    msg.Attachments.Add(new Attachment(attach));
+                }
                 client.Send(msg);
                 ret = true;
             }catch(Exception ex){

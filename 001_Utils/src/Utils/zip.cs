@@ -7,6 +7,7 @@ using System;
 using ICSharpCode.SharpZipLib.Core;
 using ICSharpCode.SharpZipLib.Zip;
 using System.IO;
+using System.Text.RegularExpressions;
 
 namespace Utils
 {
@@ -25,18 +26,19 @@ namespace Utils
 
             FileInfo f = new FileInfo(srcPth);
             // Zips only the source file: its folder is the base, subfolders are not searched, and
-            // its file name is the filter.
-            fastZip.CreateZip(dstPth, f.Directory.FullName, false, f.Name);
-
-            // The source file is removed as soon as CreateZip returns, before the archive's size
-            // is checked.
-            File.Delete(srcPth);
+            // the filter, a regular expression on each file's path, matches its file name exactly.
+            fastZip.CreateZip(dstPth, f.Directory.FullName, false, Regex.Escape(Path.DirectorySeparatorChar + f.Name) + "$");
 
             f = new FileInfo(dstPth);
             if (f.Length == 22) //len  nejake hlavicka, chyba, zip v skutocnosti neobsahuje nic
             {
                 File.Delete(dstPth);
                 LogClass.Log.AddLog("Zip súbor so zálohou sa nevytvoril (" + dstPth + ")", true);
+            }
+            else
+            {
+                // The source file is removed only once the archive holds something.
+                File.Delete(srcPth);
             }
         }
 

@@ -40,9 +40,8 @@ namespace Utils.Import
 		/// </summary>
 		private Dictionary<string, string> recode = new Dictionary<string, string>();
 		/// <summary>
-		/// Receives every column name that checkDuplicity sees again after its first use;
-		/// nrsColList is not reset between rows, so a column added once per row is recorded here
-		/// again for each later row.
+		/// Receives every column name that checkDuplicity sees again within one row's insert;
+		/// clear empties nrsColList for each row.
 		/// </summary>
 		private List<string> duplicity = new List<string>();
 		/// <summary>
@@ -200,7 +199,7 @@ namespace Utils.Import
 
 		/// <summary>
 		/// Setting Length to zero empties each builder, so no text from the previous row reaches
-		/// the next statement.
+		/// the next statement; the names seen by checkDuplicity are forgotten too.
 		/// </summary>
 		private void clear()
 		{
@@ -209,6 +208,7 @@ namespace Utils.Import
 			InsertCmdColList.Length = 0;
 			InsertCmdValueList.Length = 0;
 			InsertCmdEnd.Length = 0;
+			nrsColList.Clear();
 		}
 
 		private void createChildRowScript(DataRow dr)
@@ -354,15 +354,15 @@ namespace Utils.Import
 		}
 
 		/// <summary>
-		/// Looks up the column by the name exactly as given and skips columns that have no
-		/// statistics.
+		/// Looks up the column by its lowercased name, as initStat keys it, and skips columns that
+		/// have no statistics.
 		/// </summary>
 		private void updateStat(string col, string val)
 		{
-			if(stats.ContainsKey(col) == false)
+			if(stats.ContainsKey(col.ToLower()) == false)
 				return;
 
-            StatColumn sc = stats[col];
+            StatColumn sc = stats[col.ToLower()];
             if (sc != null)
                 sc.UpdateStat(val);
 		}
