@@ -2,7 +2,6 @@
  * Stand-ins for the DevExpress controls that FtpCopy's forms use, which no package registry serves.
  * Each is built on the Windows Forms control it resembles, with only the members the forms call.
  */
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
@@ -140,6 +139,17 @@ namespace DevExpress.XtraEditors
         }
 
         public DevExpress.XtraEditors.Repository.RepositoryItemTextEdit Properties { get; private set; }
+
+        /// <summary>
+        /// Writes the text through the bindings the edit still holds. Mono's Binding keeps its
+        /// Validating handler on the control after it is taken out of DataBindings, so raising
+        /// the event would also write into every object the edit was bound to before.
+        /// </summary>
+        protected override void OnValidating(CancelEventArgs e)
+        {
+            foreach (Binding b in DataBindings)
+                b.WriteValue();
+        }
     }
 
     public class SimpleButton : Button
@@ -149,11 +159,14 @@ namespace DevExpress.XtraEditors
     /// <summary>
     /// A tool strip that moves through, appends to and removes from the list in DataSource. It
     /// works through the form's CurrencyManager for that list, which a grid bound to the same list
-    /// shares, so both stay in step. A grid of the same parent bound to the list hides its new row
-    /// meanwhile: Mono's grid takes a move onto that row for a user's own add.
+    /// shares, so both stay in step. Rows are added by "+" alone: a grid of the same parent bound
+    /// to the list loses its own new row, which Mono's grid mishandles on a bound list (it throws
+    /// when a user adds through it, or when the row is switched off and on around an edit).
     /// </summary>
     public class DataNavigator : ToolStrip
     {
+        private object dataSource;
+
         public DataNavigator()
         {
             add("|<", cm => cm.Position = 0);
@@ -164,17 +177,23 @@ namespace DevExpress.XtraEditors
             add("x", cm => { if (cm.Count > 0) cm.RemoveAt(cm.Position); });
         }
 
-        public object DataSource { get; set; }
+        public object DataSource
+        {
+            get { return dataSource; }
+            set
+            {
+                dataSource = value;
+                if (value != null)
+                    foreach (DataGridView g in Parent.Controls.OfType<DataGridView>().Where(g => g.DataSource == value))
+                        g.AllowUserToAddRows = false;
+            }
+        }
 
         private void add(string text, System.Action<CurrencyManager> action)
         {
             Items.Add(text, null, (s, e) =>
             {
-                if (DataSource == null) return;
-                List<DataGridView> grids = Parent.Controls.OfType<DataGridView>().Where(g => g.DataSource == DataSource && g.AllowUserToAddRows).ToList();
-                grids.ForEach(g => g.AllowUserToAddRows = false);
-                action((CurrencyManager)BindingContext[DataSource]);
-                grids.ForEach(g => g.AllowUserToAddRows = true);
+                if (DataSource != null) action((CurrencyManager)BindingContext[DataSource]);
             });
         }
     }

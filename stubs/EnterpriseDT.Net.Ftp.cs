@@ -161,14 +161,20 @@ namespace EnterpriseDT.Net.Ftp
 
         /// <summary>
         /// FluentFTP answers a missing folder with an empty listing, so the folder is entered
-        /// first: a server that refuses it throws its reply as an FTPException.
+        /// first: a server that refuses it throws its reply as an FTPException. Each listing
+        /// starts with the folders "." and "..", which FluentFTP drops and FTPAccess's callers
+        /// expect.
         /// </summary>
         private FtpListItem[] list(string dir)
         {
             string cwd = client.GetWorkingDirectory();
             client.SetWorkingDirectory(dir);
             client.SetWorkingDirectory(cwd);
-            return client.GetListing(dir);
+            List<FtpListItem> items = new List<FtpListItem>();
+            foreach (string dot in new[] { ".", ".." })
+                items.Add(new FtpListItem { Name = dot, Input = dot, Type = FtpObjectType.Directory });
+            items.AddRange(client.GetListing(dir));
+            return items.ToArray();
         }
 
         public long Size(string remote)
@@ -198,8 +204,9 @@ namespace EnterpriseDT.Net.Ftp
                     notified = p.TransferredBytes;
                     BytesTransferred?.Invoke(this, new BytesTransferredEventArgs(remote, p.TransferredBytes));
                 }));
+                // FluentFTP reports a local file error as Failed, with no reply of the server's.
                 if (status == FtpStatus.Failed)
-                    throw new FTPException(client.LastReply.Message, code(client.LastReply.Code));
+                    throw new FTPException("Transfer failed: " + local + " - " + remote, 0);
             }
             catch (FTPException)
             {

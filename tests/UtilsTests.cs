@@ -383,9 +383,9 @@ public class FtpAccessTests
         a.CreateDirectory("/d");
         Assert.True(a.UploadFile(local, "/d/f.txt"));
         Assert.Equal(new[] { "f.txt" }, a.GetFiles("/d/"));
-        FTPFile d = Assert.Single(a.GetFileInfos("/"));
-        Assert.True(d.Dir);
-        Assert.Equal(7, Assert.Single(a.GetFileInfos("/d/")).Size);
+        Assert.Equal(new[] { ".", "..", "d" }, a.GetFileInfos("/").Select(x => x.Name));
+        Assert.All(a.GetFileInfos("/"), x => Assert.True(x.Dir));
+        Assert.Equal(7, a.GetFileInfos("/d/")[2].Size);
 
         Receiver log = Receiver.Listen();
         try
@@ -394,6 +394,8 @@ public class FtpAccessTests
             Assert.Equal("payload", File.ReadAllText(Path.Combine(dir, "down.txt")));
             Assert.Contains("init 7", log.Lines);
             Assert.Contains("done", log.Lines);
+            Assert.False(a.UploadFile(Path.Combine(dir, "none.txt"), "/d/none.txt"));
+            Assert.Contains(log.Lines, l => l.StartsWith("E:"));
             Assert.False(a.DownloadFile(Path.Combine(dir, "none.txt"), "/d/none.txt"));
             Assert.False(File.Exists(Path.Combine(dir, "none.txt")));
         }
