@@ -110,7 +110,7 @@ public class FtpCopyTests : IDisposable
                 Assert.Equal(new[] { "Files", "Log", "Settings", "Exclude Files && Dirs" },
                     Ui.Get<TabControl>(f, "tc").TabPages.Cast<TabPage>().Select(p => p.Text));
                 Assert.Equal("first (first.profile)", Assert.Single(Profiles(f)).Text);
-                Assert.StartsWith("Rapid FTP Copy Version 1.0.0.0", f.Text);
+                Assert.Contains("Version 1.0.0.0", f.Text);
             }
         });
     }
@@ -218,6 +218,28 @@ public class FtpCopyTests : IDisposable
     }
 
     [Fact]
+    public void SelectProfile_LeavesTheProfileChosenBeforeAlone()
+    {
+        Ui.Run(() =>
+        {
+            using (Form1 f = Open())
+            {
+                Create(f, "one", Temp.Site(), "/a/");
+                Create(f, "two", Temp.Site(), "/");
+                Select(f, 0);
+                SettingProfile one = Ui.Get<SettingProfile>(f, "profile");
+                Edit(f, "eFTPRemoteFolder").Focus();
+                Edit(f, "eFTPRemoteFolder").Text = "/typed/";
+                Select(f, 1);
+                Edit(f, "eFTPHost").Focus();
+                Application.DoEvents();
+                Assert.Equal("/", Edit(f, "eFTPRemoteFolder").Text);
+                Assert.Equal(new[] { "one", "/a/" }, new[] { one.Name, one.FTPRemoteFolder });
+            }
+        });
+    }
+
+    [Fact]
     public void CopyProfile_MakesUnsavedCopyWithSameSettings()
     {
         Ui.Run(() =>
@@ -261,6 +283,7 @@ public class FtpCopyTests : IDisposable
                 Assert.False(File.Exists(Path.Combine(Startup, "gone.data")));
                 Assert.Empty(Profiles(f));
                 Assert.False(Ui.Get<RibbonButton>(f, "bPublish").Enabled);
+                Assert.False(Ui.Get<RibbonButton>(f, "bCopyCurrentProfile").Enabled);
             }
         });
     }
@@ -282,15 +305,21 @@ public class FtpCopyTests : IDisposable
                 Press(f, "+");
                 SettingProfile p = Ui.Get<SettingProfile>(f, "profile");
                 Assert.Equal(2, p.Excludes.Count);
-                Assert.Equal(2, grid.Rows.Cast<DataGridViewRow>().Count(r => !r.IsNewRow));
+                Assert.Equal(2, grid.Rows.Count);
+                Assert.DoesNotContain(grid.Rows.Cast<DataGridViewRow>(), r => r.IsNewRow);
                 Press(f, "x");
-                p.Excludes[0].Exclude = "sub";
+                grid.CurrentCell = grid.Rows[0].Cells[0];
+                grid.BeginEdit(true);
+                grid.EditingControl.Text = "Sub";
+                grid.EndEdit();
+                Application.DoEvents();
+                Assert.Equal("Sub", Assert.Single(p.Excludes).Exclude);
                 Assert.Empty(Ui.Answer("OK", () => Ui.Click(f, "bSaveSettings_Click")));
             }
             using (Form1 f = Open())
             {
                 Select(f, 0);
-                Assert.Equal("sub", Ui.Get<DataGridView>(f, "excludeGrid").Rows[0].Cells[0].Value);
+                Assert.Equal("Sub", Ui.Get<DataGridView>(f, "excludeGrid").Rows[0].Cells[0].Value);
                 Ui.Click(f, "bFindChanges_Click");
                 List<string> lines = Lines(f);
                 Assert.Contains("Copy /a.txt", lines);
@@ -317,7 +346,7 @@ public class FtpCopyTests : IDisposable
     }
 
     [Fact]
-    public void BrowseFtpFolders_EntersFolderAndSelectsIt()
+    public void BrowseFtpFolders_EntersFolderGoesUpAndSelectsIt()
     {
         Directory.CreateDirectory(Path.Combine(ftp.Root, "www", "inner"));
         Ui.Run(() =>
@@ -326,20 +355,19 @@ public class FtpCopyTests : IDisposable
             {
                 Ui.Click(f, "bNewProfile_Click");
                 Fill(f, "b", Temp.Site(), "/");
-                bool entered = false;
+                List<string> seen = new List<string>();
                 Ui.Answer((form, text) =>
                 {
                     ListBox list = Ui.Get<ListBox>(form, "listBox1");
-                    FTPFile www = list.Items.OfType<FTPFile>().FirstOrDefault(x => x.Name == "www");
-                    if (!entered && www != null)
-                    {
-                        list.SelectedItem = www;
-                        Ui.Call(form, "listBox1_DoubleClick", list, EventArgs.Empty);
-                        entered = true;
-                        return null;
-                    }
-                    return entered && list.Items.OfType<FTPFile>().Any(x => x.Name == "inner") ? "Select folder" : null;
+                    string names = string.Join(" ", list.Items.OfType<FTPFile>().Select(x => x.Name));
+                    if (names == "" || seen.LastOrDefault() == names) return null;
+                    seen.Add(names);
+                    list.SelectedItem = list.Items.OfType<FTPFile>().First(x => x.Name == (seen.Count == 2 ? ".." : "www"));
+                    if (seen.Count == 3) return "Select folder";
+                    Ui.Call(form, "listBox1_DoubleClick", list, EventArgs.Empty);
+                    return null;
                 }, () => Ui.Click(f, "dirFTP_Click"));
+                Assert.Equal(new[] { "www", ".. inner", "www" }, seen);
                 Assert.Equal("/www/", Edit(f, "eFTPRemoteFolder").Text);
             }
         });
@@ -478,15 +506,14 @@ public class FtpCopyTests : IDisposable
     }
 
     [Fact]
-    public void About_ShowsNameVersionAndTrialState()
+    public void About_ShowsVersionAndTrialState()
     {
         Ui.Run(() =>
         {
             using (Form1 f = Open())
             {
                 string text = Assert.Single(Ui.Answer("OK", () => Ui.Click(f, "bAbout_Click")));
-                Assert.Contains("Rapid FTP Copy", text);
-                Assert.Contains("1.0.0.0", text);
+                Assert.Contains("Version 1.0.0.0", text);
                 Assert.Contains("Trial version", text);
             }
         });

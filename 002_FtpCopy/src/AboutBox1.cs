@@ -26,13 +26,13 @@ namespace FtpCopy
 			this.Controls.Add(ok);
 			this.FormBorderStyle = FormBorderStyle.FixedDialog;
 			this.StartPosition = FormStartPosition.CenterParent;
-			this.Text = "About Rapid FTP Copy";
+			this.Text = "About " + Application.ProductName;
 		}
 
 		public void SetTMan(ThemeSI tman)
 		{
 			string state = !tman.IsTrial ? "Registered" : tman.IsExpired ? "Trial version, expired" : "Trial version";
-			info.Text = string.Format("Rapid FTP Copy\r\nVersion {0}\r\n{1}", Assembly.GetExecutingAssembly().GetName().Version, state);
+			info.Text = string.Format("{0}\r\nVersion {1}\r\n{2}", Application.ProductName, Assembly.GetExecutingAssembly().GetName().Version, state);
 		}
 	}
 }

@@ -456,6 +456,7 @@ namespace FtpCopy {
 				bindAttrs();
 				disableBtns();
         bDelProfile.Enabled = false;
+        bCopyCurrentProfile.Enabled = false;
         bProfile.ShowDropDown();
 			}
 		}

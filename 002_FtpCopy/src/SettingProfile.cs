@@ -157,7 +157,7 @@ namespace FtpCopy
             {
                 foreach ( var e in excludes)
                 {
-                    if ( s2.IndexOf( e.Exclude) > -1)
+                    if ( s2.IndexOf( e.Exclude.ToLower()) > -1)
                     {
                         ret = true;
                         break;
