@@ -83,7 +83,7 @@ namespace EnterpriseDT.Net.Ftp
         public CultureInfo ParsingCulture { get; set; }
         public int ControlPort { get; set; } = 21;
         public bool StrictReturnCodes { get; set; }
-        /// <summary>Milliseconds; 0 keeps the library's own limits.</summary>
+        /// <summary>Milliseconds for the connect and each read; 0 keeps the library's own limits.</summary>
         public int Timeout { get; set; }
         public int TransferBufferSize { get; set; } = 4096;
         /// <summary>Bytes between two BytesTransferred events.</summary>
@@ -109,7 +109,16 @@ namespace EnterpriseDT.Net.Ftp
         {
             control = new System.Net.Sockets.TcpClient();
             control.ReceiveTimeout = Timeout;
-            run(() => control.Connect(RemoteHost, ControlPort));
+            run(() =>
+            {
+                IAsyncResult connecting = control.BeginConnect(RemoteHost, ControlPort, null, null);
+                if (Timeout > 0 && !connecting.AsyncWaitHandle.WaitOne(Timeout))
+                {
+                    control.Close();
+                    throw new TimeoutException("No connection to " + RemoteHost + " within " + Timeout + " ms");
+                }
+                control.EndConnect(connecting);
+            });
             string greeting = new StreamReader(control.GetStream()).ReadLine() ?? "";
             if (!greeting.StartsWith("220")) throw new FTPException(greeting, code(greeting.Split(' ')[0]));
         }

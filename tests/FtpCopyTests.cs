@@ -369,6 +369,35 @@ public class FtpCopyTests : IDisposable
                 }, () => Ui.Click(f, "dirFTP_Click"));
                 Assert.Equal(new[] { "www", ".. inner", "www" }, seen);
                 Assert.Equal("/www/", Edit(f, "eFTPRemoteFolder").Text);
+
+                // A folder gone since it was listed is not entered.
+                Ui.Answer((form, text) =>
+                {
+                    ListBox list = Ui.Get<ListBox>(form, "listBox1");
+                    FTPFile www = list.Items.OfType<FTPFile>().FirstOrDefault(x => x.Name == "www");
+                    if (www == null) return null;
+                    Directory.Delete(Path.Combine(ftp.Root, "www"), true);
+                    list.SelectedItem = www;
+                    Ui.Call(form, "listBox1_DoubleClick", list, EventArgs.Empty);
+                    return "Select folder";
+                }, () => Ui.Click(f, "dirFTP_Click"));
+                Assert.Equal("/", Edit(f, "eFTPRemoteFolder").Text);
+
+                // A host that refuses the connection is reported and nothing can be selected.
+                Edit(f, "eFTPHost").Text = "127.0.0.2";
+                DateTime opened = DateTime.Now;
+                List<string> shown = null;
+                bool selectable = true;
+                Ui.Answer((form, text) =>
+                {
+                    ListBox list = Ui.Get<ListBox>(form, "listBox1");
+                    if (list.Items.Count == 0 && DateTime.Now < opened.AddSeconds(15)) return null;
+                    shown = list.Items.Cast<object>().Select(x => x.ToString()).ToList();
+                    selectable = Ui.Get<Button>(form, "bSelect").Enabled;
+                    return "Cancel";
+                }, () => Ui.Click(f, "dirFTP_Click"));
+                Assert.Equal("Connection problem:", shown.First());
+                Assert.False(selectable);
             }
         });
     }

@@ -125,6 +125,13 @@ public class UtilsTests : IDisposable
         Assert.Equal("Hello RAR\n", File.ReadAllText(Path.Combine(target, "hello.txt")));
         Assert.Equal("inner", File.ReadAllText(Path.Combine(target, "sub", "inner.txt")));
         Assert.Contains("events", log.Lines);
+
+        string cut = Path.Combine(Temp.Dir("cutrar"), "cut.rar");
+        byte[] whole = File.ReadAllBytes(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "test.rar"));
+        File.WriteAllBytes(cut, whole.Take(whole.Length - 30).ToArray());
+        Assert.ThrowsAny<Exception>(() => new Rar().UnRAR(cut, target));
+        foreach (string archive in new[] { cut, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "test.rar") })
+            File.Open(archive, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
     }
 
     [Fact]
@@ -143,6 +150,7 @@ public class UtilsTests : IDisposable
             for (int i = 0; i < 100 && !Listening(25); i++) System.Threading.Thread.Sleep(100);
             Assert.True(mail.PostMail("from@example.com", "to@example.com", "Plain", Text));
             Assert.True(mail.PostMail("from@example.com", "to@example.com", "With file", "see file", attach));
+            File.Open(attach, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
             for (int i = 0; i < 50 && !received.ToString().Contains("report.txt"); i++) System.Threading.Thread.Sleep(100);
         }
         finally { server.Kill(); server.WaitForExit(); }
@@ -222,6 +230,14 @@ public class UtilsTests : IDisposable
         Assert.Empty(master.Duplicity);
         master.AddInsertColumnAndValue("id", 3);
         Assert.Equal(new[] { "id" }, master.Duplicity);
+
+        DataTable people = People();
+        people.Rows[1]["active"] = DBNull.Value;
+        System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+        System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        try { script = Unix(new PersonScript(SQLScriptMode.InsertOnly, people).CreateTableScript()); }
+        finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
+        Assert.Equal(row1 + "GO\n\n" + row2.Replace("'N'", "null") + "GO\n\n", script);
     }
 
     [Fact]
@@ -414,5 +430,15 @@ public class FtpAccessTests
         Assert.Throws<EnterpriseDT.Net.Ftp.FTPException>(() => a.Connect());
         a.ServerAddress = "127.0.0.1";
         Assert.False(a.Connect("127.0.0.1", 1, "user", "pass"));
+
+        System.Net.Sockets.TcpListener silent = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+        silent.Start();
+        try
+        {
+            var connecting = System.Threading.Tasks.Task.Run(() => new FTPAccess().Connect("127.0.0.1", ((System.Net.IPEndPoint)silent.LocalEndpoint).Port, "user", "pass"));
+            Assert.True(connecting.Wait(30000), "Connect to a host that never greets must give up");
+            Assert.False(connecting.Result);
+        }
+        finally { silent.Stop(); }
     }
 }

@@ -45,10 +45,14 @@ namespace Utils
 				sqlConnection1.Close();
 			}
 
-			string conn;
-			conn = string.Format("Data Source={0};Initial Catalog={1};Integrated Security=false;User ID={2};Password={3}",
-				server, "master", login, pwd);
-			sqlConnection1.ConnectionString = conn; //Neviem preco, ale ConnectionString v 'new' sa nezacita
+			// The builder quotes each value, so a ';' or '=' in the password stays part of it.
+			SqlConnectionStringBuilder conn = new SqlConnectionStringBuilder();
+			conn.DataSource = server;
+			conn.InitialCatalog = "master";
+			conn.IntegratedSecurity = false;
+			conn.UserID = login;
+			conn.Password = pwd;
+			sqlConnection1.ConnectionString = conn.ConnectionString; //Neviem preco, ale ConnectionString v 'new' sa nezacita
 			
 			try 
 			{
@@ -83,6 +87,7 @@ namespace Utils
 			catch (SqlException sqlException) 
 			{
 				retMsg = sqlException.Message;
+				Log.AddLog(retMsg, true);
 			}
 			return res;
 		}
@@ -238,7 +243,9 @@ namespace Utils
 				
 			_ChangeDatabase("master");
 			string rr = _RunCommand(cmd);
-			success = true;
+			success = rr.Length == 0;
+			if (!success)
+				Log.AddLog(rr, true);
 			return success;
 		}
 
@@ -246,6 +253,8 @@ namespace Utils
 		{
 			string cmd = "exec sp_who2";			
 			SqlDataReader dr = _RunCommandWithOutput(cmd);
+			if (dr == null)
+				return new List<SP_Who2Item>();
 			DataSet ds = new DataSet();
 			ds.DataSetName = "SP_Who2";
 			ds.Load(dr,LoadOption.OverwriteChanges,"Item");
@@ -272,26 +281,22 @@ namespace Utils
 				
 			_ChangeDatabase("master");
 			SqlDataReader sdr = _RunCommandWithOutput(cmd);
+			if (sdr == null)
+				return;
 			DataTable tab = new DataTable();
 			tab.Load(sdr);
-			type = tab.Rows[0]["Type"].ToString();
-			if (type == "D")
+			// The first data file and the first log file, wherever they stand in the list
+			foreach (DataRow row in tab.Rows)
 			{
-				dataLogicalFile = tab.Rows[0]["LogicalName"].ToString();
-			}
-			else
-			{
-				logLogicalFile = tab.Rows[0]["LogicalName"].ToString();
-			}
-
-			type = tab.Rows[1]["Type"].ToString();
-			if (type == "D")
-			{
-				dataLogicalFile = tab.Rows[1]["LogicalName"].ToString();
-			}
-			else
-			{
-				logLogicalFile = tab.Rows[1]["LogicalName"].ToString();
+				type = row["Type"].ToString();
+				if (type == "D" && dataLogicalFile.Length == 0)
+				{
+					dataLogicalFile = row["LogicalName"].ToString();
+				}
+				else if (type == "L" && logLogicalFile.Length == 0)
+				{
+					logLogicalFile = row["LogicalName"].ToString();
+				}
 			}
 			cmd = string.Format("RESTORE DATABASE [{0}] FROM  DISK = N'{1}' WITH  FILE = 1,  MOVE N'{3}' TO N'{2}{5}.mdf',  MOVE N'{4}' TO N'{2}{5}_log.ldf',  NOUNLOAD,  REPLACE,  STATS = 10",
 				QuoteName(db), QuoteString(sqlbkp), QuoteString(sqlServerDatafilePath), QuoteString(dataLogicalFile), QuoteString(logLogicalFile), QuoteString(db));
@@ -347,7 +352,8 @@ namespace Utils
 
 		public void ChangeUsersLogin(string db, string login)
 		{
-			_ChangeDatabase(db);
+			if (!_ChangeDatabase(db))
+				return;
 			string cmd = string.Format("exec sp_change_users_login 'update_one', '{0}', '{0}'", QuoteString(login));
 			string rr = _RunCommand(cmd);
 			if (rr.Length > 0)

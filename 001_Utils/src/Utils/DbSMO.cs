@@ -22,8 +22,14 @@ namespace Utils
         public void Connect(string srvr, string login, string psw)
         {
 
-            SqlConnection connection = new SqlConnection(
-                string.Format("Data Source={0};Initial Catalog=master;Integrated Security=false;User ID={1};Password={2}", srvr, login, psw));
+            // The builder quotes each value, so a ';' or '=' in the password stays part of it.
+            SqlConnectionStringBuilder csb = new SqlConnectionStringBuilder();
+            csb.DataSource = srvr;
+            csb.InitialCatalog = "master";
+            csb.IntegratedSecurity = false;
+            csb.UserID = login;
+            csb.Password = psw;
+            SqlConnection connection = new SqlConnection(csb.ConnectionString);
 
             ServerConnection serverConnection = new ServerConnection(connection);
             server = new Microsoft.SqlServer.Management.Smo.Server(serverConnection);
@@ -93,16 +99,19 @@ namespace Utils
             localrestore.Devices.AddDevice(bkpFilePath, DeviceType.File);
 
             //nazacatku musim ziskat meno log. suborov s ich lokacii zo systemu odkial db bolo backupovane
+            //the first data file and the first log file, wherever they stand in the list
             DataTable dt = localrestore.ReadFileList(server);
-            string val = dt.Rows[0]["Type"].ToString();
-            if (val == "D")
+            foreach (DataRow row in dt.Rows)
             {
-                mdfname = dt.Rows[0]["LogicalName"].ToString();
-            }
-            val = dt.Rows[1]["Type"].ToString();
-            if (val == "L")
-            {
-                ldfname = dt.Rows[1]["LogicalName"].ToString();
+                string val = row["Type"].ToString();
+                if (val == "D" && mdfname.Length == 0)
+                {
+                    mdfname = row["LogicalName"].ToString();
+                }
+                else if (val == "L" && ldfname.Length == 0)
+                {
+                    ldfname = row["LogicalName"].ToString();
+                }
             }
             //mdf a ldf subory restorovanej db
             //dbname = filename!!!!
@@ -206,6 +215,7 @@ namespace Utils
             if (localdb == null)
             {
                 Console.WriteLine("Db " + dtb + " neexistuje");
+                return;
             }
 
             parts.Clear();
@@ -303,7 +313,14 @@ namespace Utils
             foreach (DataRow dr in ds.Tables[0].Rows)
             {
                 di = new DBSMOColumnInfo(dr);
-                dbColList.Columns.Add(di.GetObjColKey(), di);
+                if (dbColList.Columns.ContainsKey(di.GetObjColKey()))
+                {
+                    LogClass.Log.AddLog("Key already exists - " + di.GetObjColKey());
+                }
+                else
+                {
+                    dbColList.Columns.Add(di.GetObjColKey(), di);
+                }
                 if (!tableColumns.ContainsKey(di.TableName))
                 {
                     tblCols = new DBSMOTableColumnsInfo(di.TableName);
@@ -424,7 +441,17 @@ SELECT DISTINCT na.dbname, rt.nazev, na.cislo_tridy FROM lcs.noris_attributes na
 
             foreach (Microsoft.SqlServer.Management.Smo.Column col in table.Columns)
             {
-                sqlCols = string.Format(sql, "[" + col.Name.Replace("]", "]]") + "]", "[" + tableName.Replace("]", "]]") + "]");
+                string colExpr = "[" + col.Name.Replace("]", "]]") + "]";
+                //min and max take no bit, text, ntext, image or xml, so a converted value is compared
+                switch (col.DataType.SqlDataType)
+                {
+                    case SqlDataType.Bit: colExpr = "cast( " + colExpr + " as int )"; break;
+                    case SqlDataType.Text:
+                    case SqlDataType.NText:
+                    case SqlDataType.Xml: colExpr = "cast( " + colExpr + " as nvarchar(max) )"; break;
+                    case SqlDataType.Image: colExpr = "cast( " + colExpr + " as varbinary(max) )"; break;
+                }
+                sqlCols = string.Format(sql, colExpr, "[" + tableName.Replace("]", "]]") + "]");
                 ds.Tables.Clear();
                 ds = db.ExecuteWithResults(sqlCols);
                 mmc = new MinMaxCountInfo(col.Name, ds.Tables[0].Rows[0]);

@@ -222,8 +222,11 @@ namespace Utils
             bool connected = false;
 
             // A Windows Forms timer whose tick handler throws; it is stopped on both the success
-            // and the failure path so it does not tick once the attempt has ended.
+            // and the failure path so it does not tick once the attempt has ended. It cannot tick
+            // while Connect blocks the UI thread, so an unset client timeout is set to the same
+            // 10s for the connect alone.
             Timer t = new Timer();
+            int timeout = ftp.Timeout;
             try
             {
                 t.Interval = 10 * 1000; //10s
@@ -232,6 +235,7 @@ namespace Utils
 
                 LogClass.Log.AddLog("FTP Connection Timer started...");
 
+                if (timeout == 0) ftp.Timeout = t.Interval;
                 ftp.Connect();
 
                 t.Stop();
@@ -243,6 +247,7 @@ namespace Utils
                 t.Stop();
                 LogClass.Log.AddLog(e.Message);
             }
+            ftp.Timeout = timeout;
             return connected;
         }
 
@@ -513,11 +518,11 @@ namespace Utils
             // idle event.
             Application.Idle -= new EventHandler(Application_Idle);
 
-            // Any exception thrown here, such as a failed login, replaces the list with a message
-            // and disables selecting.
+            // Any exception thrown here, such as a failed login or a refused connection, replaces
+            // the list with a message and disables selecting.
             try
             {
-                ftp.Connect();
+                if (!ftp.Connect()) throw new Exception("Could not connect to " + ftp.ServerAddress);
                 loadDirs();
             }
             catch (Exception ex)
@@ -546,14 +551,14 @@ namespace Utils
         #endregion
 
         /// <summary>
-        /// Load curr directory content
+        /// Load curr directory content; false when the listing fails, which is logged and leaves
+        /// the list as it was.
         /// </summary>
-        private void loadDirs()
+        private bool loadDirs()
         {
             try
             {
-                // The wait cursor is reset in finally whatever happens while listing; listing
-                // errors are swallowed.
+                // The wait cursor is reset in finally whatever happens while listing.
                 Various.SetMouseCursorWaiting(true);
 
                 // curPath is sent as an absolute path, so the server's working directory is never
@@ -575,11 +580,16 @@ namespace Utils
 
                 Application.DoEvents();
             }
-            catch { }
+            catch (Exception e)
+            {
+                LogClass.Log.AddLog(e.Message, true);
+                return false;
+            }
             finally
             {
                 Various.SetMouseCursorWaiting(false);
             }
+            return true;
         }
 
         protected override void Dispose(bool disposing)
@@ -684,15 +694,20 @@ namespace Utils
 
         /// <summary>
         /// Double-clicking a folder enters it and '..' goes up; the list is then reloaded for the
-        /// new curPath.
+        /// new curPath, and a folder that cannot be listed leaves curPath as it was.
         /// </summary>
         private void listBox1_DoubleClick(object sender, EventArgs e)
         {
             FTPFile ff = (FTPFile)listBox1.SelectedItem;
             if (ff != null)
             {
+                string oldPath = curPath;
                 updateCurPath(ff);
-                loadDirs();
+                if (!loadDirs())
+                {
+                    curPath = oldPath;
+                    lSelected.Text = curPath;
+                }
             }
         }
 

@@ -20,20 +20,21 @@ namespace Utils
 			string result = "";
 
 			try { 
-				//  Open the file
-				FileStream objFile = new FileStream(
+				//  Open the file; it and the hash provider are released even when reading fails
+				using (FileStream objFile = new FileStream(
 					path,
 					FileMode.Open,
-					FileAccess.Read);
-
-				MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
-				rHash = md5.ComputeHash(objFile);
+					FileAccess.Read))
+				using (MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider())
+				{
+					rHash = md5.ComputeHash(objFile);
 		
-				// Gives two uppercase hex digits per byte, separated by hyphens, so the 16-byte
-				// hash becomes a 47-character string.
-				result = BitConverter.ToString(rHash);
+					// Gives two uppercase hex digits per byte, separated by hyphens, so the 16-byte
+					// hash becomes a 47-character string.
+					result = BitConverter.ToString(rHash);
 				
-				objFile.Close();
+					objFile.Close();
+				}
 			} catch (Exception ex) {
 				LogClass.Log.AddLog(ex.Message, true);
 			}

@@ -22,13 +22,15 @@ namespace Utils
 		private StreamReader sr;
 
 		/// <summary>
-		/// If the file does not exist, Databases stays empty and no reader is opened.
+		/// If the file does not exist, Databases stays empty and no reader is opened; an opened
+		/// reader is closed once the file is parsed.
 		/// </summary>
 		public NorisIni(string norisIniPath) {
 			databases = new List<NorisIniDatabaseInfo>();
 			if (File.Exists(norisIniPath)) {
 				sr = new StreamReader(norisIniPath, Encoding.ASCII);
 				scanFile();
+				sr.Close();
 			}
 		}
 		
@@ -143,7 +145,7 @@ namespace Utils
 				
 
 				reader = dba._RunCommandWithOutput("select nazev, verze, patch from lcs.autori_trid where nazev = 'LCS'");
-				while (reader.Read()) {
+				while (reader != null && reader.Read()) {
 					try {
 						// The patch is left-padded to three digits and appended to the version.
 						// For example, verze "21" and patch "5" give "21005", which is stored as
@@ -158,14 +160,14 @@ namespace Utils
 						break;
 					}
 				}
-				reader.Close();		
+				if (reader != null) reader.Close();		
 			
 			
 				// The list is cleared before it is reloaded, so only this database's rows remain.
 				dbi.ev_verClear();
 				
 				reader = dba._RunCommandWithOutput("select verzia from lcs.ev_ver21");
-				while (reader.Read()) {
+				while (reader != null && reader.Read()) {
 					try {
 						object o = reader.GetValue(0);
 
@@ -175,7 +177,7 @@ namespace Utils
 						break;
 					}
 				}
-				reader.Close();		
+				if (reader != null) reader.Close();		
 			}
 		}
 
@@ -206,17 +208,18 @@ namespace Utils
 					reader = dba._RunCommandWithOutput("select verzia + '00', isnull( zid, 0 ), cast( akt_mesiac as char(2) ) + '/' + cast( akt_rok as char( 4 ) ) from lcs.mzdy21_config");
 				}
 
-				while (reader.Read()) {
+				while (reader != null && reader.Read()) {
 					try {
 						dbi.mzdy_ver = reader.GetString(0);
-						dbi.mzdy_zid = reader.GetInt32(1);
+						// The decimal branch's query leaves a missing zid null; it counts as 0.
+						dbi.mzdy_zid = reader.IsDBNull(1) ? 0 : reader.GetInt32(1);
 						dbi.mzdy_obdobie = reader.GetString(2);
 					} catch (Exception e) {
 						LogClass.Log.AddLog(e.Message, true);
 						break;
 					}
 				}
-				reader.Close();		
+				if (reader != null) reader.Close();		
 			}
 		}
 		

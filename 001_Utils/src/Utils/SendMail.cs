@@ -51,6 +51,13 @@ namespace Utils
                 Console.WriteLine(ex.Message+"("+to+")");
                 ret = false;
             }
+            finally
+            {
+                // Releases the attached file either way; the attachments are disposed by name, as
+                // Mono's MailMessage.Dispose leaves them open.
+                msg.Attachments.Dispose();
+                msg.Dispose();
+            }
             
             return ret;
         }

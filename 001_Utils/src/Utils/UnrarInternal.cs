@@ -27,7 +27,8 @@ namespace Utils
 
 		public void Open(OpenMode mode)
 		{
-			reader = RarReader.Open(archivePath, new ReaderOptions());
+			// The archive file is closed together with the reader.
+			reader = RarReader.Open(archivePath, new ReaderOptions { LeaveStreamOpen = false });
 		}
 
 		/// <summary>
@@ -37,8 +38,15 @@ namespace Utils
 		{
 			if (reader.MoveToNextEntry())
 				return true;
-			reader.Dispose();
+			Close();
 			return false;
+		}
+
+		public void Close()
+		{
+			if (reader != null)
+				reader.Dispose();
+			reader = null;
 		}
 
 		public void Extract()

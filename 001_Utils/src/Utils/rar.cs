@@ -21,10 +21,17 @@ namespace Utils
             unrar.Open(UnrarInternal.OpenMode.Extract);
 
             // Each ReadHeader moves to the next entry and Extract writes it; the loop stops when
-            // no header is left.
-            while (unrar.ReadHeader())
+            // no header is left. The archive is closed even when reading or extracting fails.
+            try
             {
-                unrar.Extract();
+                while (unrar.ReadHeader())
+                {
+                    unrar.Extract();
+                }
+            }
+            finally
+            {
+                unrar.Close();
             }
         }
 

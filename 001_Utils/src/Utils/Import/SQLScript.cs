@@ -4,7 +4,7 @@
  * fill shared builders: a preamble, a statement head, the column list, the value list and a tail.
  * The builders are cleared before each row and joined by endInsertCommand, whose layout depends on
  * Mode. Every added column also updates per-column statistics keyed by lowercased name and a
- * duplicate-column check that persists across rows. Recodings registered through AddRecode before
+ * duplicate-column check within each row. Recodings registered through AddRecode before
  * the script is built apply to string and relation values.
  */
 using System;
@@ -440,6 +440,12 @@ namespace Utils.Import
 				{
 					object o = dr[sourceCol];
 					string val;
+					if(Convert.IsDBNull(o))
+					{
+						// A missing flag becomes an unquoted SQL null, as a missing date does.
+						AddInsertColumnAndIntValue(nrsCol, "null");
+						break;
+					}
 					// True is written as 'A' and false as 'N'.
 					if((bool)o)
 					{
@@ -468,7 +474,8 @@ namespace Utils.Import
 					}
 					else
 					{
-                        AddInsertColumnAndIntValue(nrsCol, o.ToString());
+                        // A point, never the culture's decimal comma, which would split the value.
+                        AddInsertColumnAndIntValue(nrsCol, ((decimal)o).ToString(System.Globalization.CultureInfo.InvariantCulture));
 					}
 					break;
 				}
