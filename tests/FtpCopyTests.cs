@@ -314,6 +314,7 @@ public class FtpCopyTests : IDisposable
                 grid.EndEdit();
                 Application.DoEvents();
                 Assert.Equal("Sub", Assert.Single(p.Excludes).Exclude);
+                Press(f, "+");
                 Assert.Empty(Ui.Answer("OK", () => Ui.Click(f, "bSaveSettings_Click")));
             }
             using (Form1 f = Open())

@@ -612,8 +612,11 @@ namespace FtpCopy {
 				IFormatter formatter = new BinaryFormatter();
 				formatter.Binder = new SavedFilesBinder();
 				Stream stream = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.None);
-				htRemWebFiles = (Hashtable)formatter.Deserialize(stream);
-				stream.Close();
+				try {
+					htRemWebFiles = (Hashtable)formatter.Deserialize(stream);
+				} finally {
+					stream.Close();
+				}
 			} else {
 				if (htRemWebFiles == null) {
 					htRemWebFiles = new Hashtable();

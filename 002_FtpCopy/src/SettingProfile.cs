@@ -116,6 +116,8 @@ namespace FtpCopy
             string cdata = File.ReadAllText(fpth, System.Text.Encoding.Unicode);
             bool decrFailed;
             string data = crp.Decrypt(cdata, out decrFailed);
+            if (decrFailed)
+                throw new InvalidDataException("Profile can't be decrypted: " + fpth);
             SettingProfile ret = (SettingProfile)Serialization.DeserializeFromString64(data);
             if ( ret.excludes == null)
                 ret.excludes = new BindingList<ExcludeItem>();
@@ -157,6 +159,9 @@ namespace FtpCopy
             {
                 foreach ( var e in excludes)
                 {
+                    // A row left blank excludes nothing.
+                    if ( string.IsNullOrEmpty( e.Exclude))
+                        continue;
                     if ( s2.IndexOf( e.Exclude.ToLower()) > -1)
                     {
                         ret = true;
