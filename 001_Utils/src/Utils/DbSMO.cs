@@ -313,13 +313,14 @@ namespace Utils
             foreach (DataRow dr in ds.Tables[0].Rows)
             {
                 di = new DBSMOColumnInfo(dr);
-                if (dbColList.Columns.ContainsKey(di.GetObjColKey()))
+                string colKey = di.GetObjColKey();
+                if (dbColList.Columns.ContainsKey(colKey))
                 {
-                    LogClass.Log.AddLog("Key already exists - " + di.GetObjColKey());
+                    LogClass.Log.AddLog("Key already exists - " + colKey);
                 }
                 else
                 {
-                    dbColList.Columns.Add(di.GetObjColKey(), di);
+                    dbColList.Columns.Add(colKey, di);
                 }
                 if (!tableColumns.ContainsKey(di.TableName))
                 {
