@@ -14,9 +14,7 @@ namespace FtpCopy {
 		public const string ProdID = "YOUR_PRODUCT_ID";
 
 		Cryption crp = new Cryption("FtpCopy",1);
-		ArrayList skipFolder = new ArrayList();
 		ArrayList cmdList = new ArrayList();
-		ArrayList array = new ArrayList();
 
 		ArrayList array2 = new ArrayList();
 		int level = 0;
@@ -103,7 +101,6 @@ namespace FtpCopy {
       Utils.Various.SetMouseCursorWaiting(true);
     }
 		private void loadProfiles() {
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Form1));
 			string[] fileprnames = Directory.GetFiles(Application.StartupPath, "*.profile", SearchOption.TopDirectoryOnly);
 			foreach (string fn in fileprnames) {
         SettingProfile sp = SettingProfile.Load(fn, crp);
@@ -368,7 +365,6 @@ namespace FtpCopy {
       tc.SelectedTabPage = this.tpLog;
 			Application.DoEvents();
 
-			array.Clear();
 			array2.Clear();
 			log.Items.Clear();
 
@@ -394,13 +390,11 @@ namespace FtpCopy {
 					string ln = "";
 
 					l("--Results--");
-					long sum =0;
 					foreach(FileInfo f in array2) {
 						Application.DoEvents();
 						ln = f.Path +" : "+ f.MySize.ToString("###,###,###,##0");
 						l(ln);
 						txt += f.Path +" : "+ f.MySize.ToString("###,###,###,##0")+"\r\n";
-						sum += f.MySize;
 					}
 					l("Total: "+ top.MySize.ToString("###,###,###,##0"));
 					Clipboard.SetDataObject(txt);
@@ -643,7 +637,7 @@ namespace FtpCopy {
 		}
 
 		void compareFiles() {
-			FileItem f2, f3;
+			FileItem f3;
 			foreach(object o in htLocWebFiles.Values) {
 				FileItem f = (FileItem)o;
 				if (!htRemWebFiles.ContainsKey(f.FileName)) {
@@ -836,12 +830,11 @@ namespace FtpCopy {
 		}
 		void ftpUpload(string src, string dest) {
 			string pth;
-			string[] fs;
 
 			int p1 = dest.LastIndexOf("/");
 			pth = dest.Substring(0,p1) + "/";
 			try {
-				fs = ftp.GetFiles(pth);
+				ftp.GetFiles(pth);
 			} catch {
 				ftpMD(pth);
 			}
@@ -877,10 +870,7 @@ namespace FtpCopy {
 						if (f.Name[0] == '.') continue;
 						FileInfo fi = new FileInfo();
 						fi.ParentDir = parent;
-						if (parent.Path.Length > 1)
-							fi.Path = parent.Path + f.Name + "/";
-						else
-							fi.Path = parent.Path + f.Name + "/";
+						fi.Path = parent.Path + f.Name + "/";
 						if (level < 3) {
 							array2.Add(fi);
 						}

@@ -134,7 +134,7 @@ namespace Utils
 		/// </summary>
 		public virtual byte[] GetLegalKey()
 		{
-			int keylen, legallen, moreKey, minSize, maxSize, skipSize;
+			int keylen, legallen, minSize, maxSize, skipSize;
 
 			//  Supported Legal Key Sizes are stored in a property of the crypto service.  
 			//  We'll grab the minimum size and the number of bytes from it.

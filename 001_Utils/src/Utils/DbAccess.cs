@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using Utils.Import;
 using LogClass;
 using static Utils.Various;
-using System.Data.SqlClient;
 
 namespace Utils
 {

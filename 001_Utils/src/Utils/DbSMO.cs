@@ -431,7 +431,7 @@ SELECT DISTINCT na.dbname, rt.nazev, na.cislo_tridy FROM lcs.noris_attributes na
         /// </summary>
         public Dictionary<string, MinMaxCountInfo> GetMinMaxCountValues(string dbName, string tableName)
         {
-            Microsoft.SqlServer.Management.Smo.Database db = (this.Databases[dbName] as Microsoft.SqlServer.Management.Smo.Database);
+            Microsoft.SqlServer.Management.Smo.Database db = this.Databases[dbName];
             Microsoft.SqlServer.Management.Smo.Table table = db.Tables[tableName];
             string sql = "select min( {0} ) as mn, max( {0} ) as mx, count( {0} ) as cnt from {1} where not {0} is null";
             string sqlCols;
