@@ -16,7 +16,7 @@ namespace FtpCopy {
 		Cryption crp = new Cryption("FtpCopy",1);
 		ArrayList cmdList = new ArrayList();
 
-		ArrayList array2 = new ArrayList();
+		ArrayList usedSpaceDirs = new ArrayList();
 		int level = 0;
 
 		ThemeSI tman = new ThemeSI(Form1.ProdID, Form1.ExpDays);
@@ -365,7 +365,7 @@ namespace FtpCopy {
       tc.SelectedTabPage = this.tpLog;
 			Application.DoEvents();
 
-			array2.Clear();
+			usedSpaceDirs.Clear();
 			log.Items.Clear();
 
 			l("Connection to FTP...");
@@ -390,7 +390,7 @@ namespace FtpCopy {
 					string ln = "";
 
 					l("--Results--");
-					foreach(FileInfo f in array2) {
+					foreach(FileInfo f in usedSpaceDirs) {
 						Application.DoEvents();
 						ln = f.Path +" : "+ f.MySize.ToString("###,###,###,##0");
 						l(ln);
@@ -642,9 +642,9 @@ namespace FtpCopy {
 				FileItem f = (FileItem)o;
 				if (!htRemWebFiles.ContainsKey(f.FileName)) {
 					if (f.Directory) {
-            getCmd("1",f);
+            addCmd("1",f);
 					} else {
-            getCmd("3",f);
+            addCmd("3",f);
 					}
 				}
 			}
@@ -653,10 +653,10 @@ namespace FtpCopy {
 				FileItem f = (FileItem)o;
 				if (!htLocWebFiles.ContainsKey(f.FileName)) {
 					if (f.Directory) {
-						getCmd("4",f);
+						addCmd("4",f);
 
 					} else {
-            getCmd("2",f);
+            addCmd("2",f);
 					}
 
 				}
@@ -668,7 +668,7 @@ namespace FtpCopy {
 				if (f3 == null) continue;
 				if (f3.Directory) continue;
 				if (!fw.Equal(f3)) {
-          getCmd("3",f3);
+          addCmd("3",f3);
 				}
 			}
       fillCmds();
@@ -678,9 +678,9 @@ namespace FtpCopy {
 			string st = pth.Trim().ToLower();
 			int p1 = st.LastIndexOf('\\');
 			int p2 = st.LastIndexOf('\\',p1 -1);
-			string fileNmae = st.Substring(p2 + 1, p1 - p2 - 1);
-			if (fileNmae != null) {
-				if (profile.ExcludeThis(fileNmae)) return;
+			string dirName = st.Substring(p2 + 1, p1 - p2 - 1);
+			if (dirName != null) {
+				if (profile.ExcludeThis(dirName)) return;
 			}
 			System.IO.FileInfo fi = new System.IO.FileInfo(pth);
 			FileItem fio = new FileItem(fi);
@@ -705,7 +705,7 @@ namespace FtpCopy {
 			}
 
 		}
-		void getCmd(string sort, FileItem fi) {
+		void addCmd(string sort, FileItem fi) {
 			string cmdLine;
 			string dstr="";
       switch (sort) {
@@ -872,7 +872,7 @@ namespace FtpCopy {
 						fi.ParentDir = parent;
 						fi.Path = parent.Path + f.Name + "/";
 						if (level < 3) {
-							array2.Add(fi);
+							usedSpaceDirs.Add(fi);
 						}
 						getFtpDirFiles(fi);
 					} else {

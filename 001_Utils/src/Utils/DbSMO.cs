@@ -250,7 +250,7 @@ namespace Utils
 
         public void createSqlParts(string sqlFileName)
         {
-            string buffer2;
+            string upperLine;
 
             StringBuilder buf = new StringBuilder();
 
@@ -260,8 +260,8 @@ namespace Utils
 
             foreach (string s in lines)
             {
-                buffer2 = s.ToUpper().Trim();
-                if (buffer2 == "GO")
+                upperLine = s.ToUpper().Trim();
+                if (upperLine == "GO")
                 {
                     if (buf.Length > 0)
                     {

@@ -73,7 +73,7 @@ namespace Utils
 		/// <param name="sqlFileName">file name</param>
 		public void createSqlParts( string sqlFileName )
 		{
-			string buffer2;
+			string upperLine;
 
 			StringBuilder buf = new StringBuilder();
 			parts.Clear();
@@ -84,8 +84,8 @@ namespace Utils
 
 			foreach (string s in lines)
 			{
-				buffer2 = s.ToUpper().Trim();
-				if (buffer2 == "GO") // objekty nemusia mat GO na poslednom riadku
+				upperLine = s.ToUpper().Trim();
+				if (upperLine == "GO") // objekty nemusia mat GO na poslednom riadku
 				                     // GO treba alokovat na samostatnom riadku
 				{
 					if (buf.Length > 0)
