@@ -44,14 +44,7 @@ namespace Utils
 				sqlConnection1.Close();
 			}
 
-			// The builder quotes each value, so a ';' or '=' in the password stays part of it.
-			SqlConnectionStringBuilder conn = new SqlConnectionStringBuilder();
-			conn.DataSource = server;
-			conn.InitialCatalog = "master";
-			conn.IntegratedSecurity = false;
-			conn.UserID = login;
-			conn.Password = pwd;
-			sqlConnection1.ConnectionString = conn.ConnectionString; //Neviem preco, ale ConnectionString v 'new' sa nezacita
+			sqlConnection1.ConnectionString = LoginConnectionString(server, login, pwd); //Neviem preco, ale ConnectionString v 'new' sa nezacita
 			
 			try 
 			{
@@ -65,6 +58,18 @@ namespace Utils
 			}
 			
 			return success;
+		}
+
+		// The builder quotes each value, so a ';' or '=' in the password stays part of it.
+		internal static string LoginConnectionString(string server, string login, string pwd)
+		{
+			SqlConnectionStringBuilder conn = new SqlConnectionStringBuilder();
+			conn.DataSource = server;
+			conn.InitialCatalog = "master";
+			conn.IntegratedSecurity = false;
+			conn.UserID = login;
+			conn.Password = pwd;
+			return conn.ConnectionString;
 		}
 
 		public void Dispose()

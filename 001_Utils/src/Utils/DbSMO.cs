@@ -22,14 +22,7 @@ namespace Utils
         public void Connect(string srvr, string login, string psw)
         {
 
-            // The builder quotes each value, so a ';' or '=' in the password stays part of it.
-            SqlConnectionStringBuilder csb = new SqlConnectionStringBuilder();
-            csb.DataSource = srvr;
-            csb.InitialCatalog = "master";
-            csb.IntegratedSecurity = false;
-            csb.UserID = login;
-            csb.Password = psw;
-            SqlConnection connection = new SqlConnection(csb.ConnectionString);
+            SqlConnection connection = new SqlConnection(DbAccess.LoginConnectionString(srvr, login, psw));
 
             ServerConnection serverConnection = new ServerConnection(connection);
             server = new Microsoft.SqlServer.Management.Smo.Server(serverConnection);

@@ -32,8 +32,6 @@ namespace Utils
 					// Gives two uppercase hex digits per byte, separated by hyphens, so the 16-byte
 					// hash becomes a 47-character string.
 					result = BitConverter.ToString(rHash);
-				
-					objFile.Close();
 				}
 			} catch (Exception ex) {
 				LogClass.Log.AddLog(ex.Message, true);
